@@ -108,7 +108,7 @@ namespace XnaUberPong
             Graphics.GraphicsDevice.Clear(Color.CornflowerBlue);
 
             // Sprites are drawn in registration order, so later players appear on top.
-            mSpriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            mSpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
             for (int i = 0; i < mDrawableObjects.Count; i++)
                 SpriteBatch.Draw(mDrawableObjects[i].Sprite, mDrawableObjects[i].Position, null, Color.White, mDrawableObjects[i].Rotation, mDrawableObjects[i].Origin, 1, SpriteEffects.None, 0);
