@@ -86,9 +86,7 @@ namespace XnaUberPong
         {
             mSpriteBatch = new SpriteBatch(Graphics.GraphicsDevice);
 
-            // The cast assumes every registered drawable is a Player; any other type throws
-            // InvalidCastException.
-            foreach (Player drawable in mDrawableObjects)
+            foreach (IDrawableObject drawable in mDrawableObjects)
             {
                 drawable.Sprite = Game.Content.Load<Texture2D>("Sprites\\enemy");
                 // The origin is the sprite's center, so rotation turns the sprite about its
